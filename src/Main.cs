@@ -69,15 +69,14 @@ namespace C
                         lightningOrb.damageColorIndex = DamageColorIndex.Default;
                         lightningOrb.range = 15f;
 
-                        LightningOrb lightningOrb2 = lightningOrb;
                         // The target search starts at the character's transform, not at the orb
                         // origin; if no enemy is within range 15, nothing is fired and the flight
                         // is not extended.
-                        HurtBox hurtBox = lightningOrb2.PickNextTarget(self.transform.position);
+                        HurtBox hurtBox = lightningOrb.PickNextTarget(self.transform.position);
                         if (hurtBox)
                         {
                             lightningOrb.target = hurtBox;
-                            OrbManager.instance.AddOrb(lightningOrb2);
+                            OrbManager.instance.AddOrb(lightningOrb);
                             // Winding fixedAge back keeps the flight state going longer; with 0.4
                             // a hit moves age 1.0 back to 0.6. The 0.1 floor keeps age from going
                             // negative when the extension is larger than the current age.
